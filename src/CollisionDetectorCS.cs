@@ -453,7 +453,7 @@ public class CollisionDetectorCS : MonoBehaviour
 			cashpick = "Cash PickUp";
 			// Each cash pickup adds 10 to the stored cash total.
 			PlayerPrefs.SetInt ("CURRENT_CASH", PlayerPrefs.GetInt ("CURRENT_CASH", 0) + 10);
-			obj.collider.gameObject.GetComponent<translatee> ().TranslationSpeedY = 2;
+			obj.collider.gameObject.GetComponent<Translate> ().TranslationSpeedY = 2;
 			
 			// The coin is left alive for one second so it can rise with its new Y speed.
 			Destroy (obj.collider.gameObject, 1); 

@@ -15,12 +15,12 @@ public class DustIntensityManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Size grows linearly at speed/25, so 50 gives 1, and it is capped at 2 from speed 100
+		// Size grows linearly at speed/50, so 50 gives 1, and it is capped at 2 from speed 100
 		// upward.
 		if (PlayerHomove.speed > 100) {
 			PS.startSize = 2f;
 		} else {
-			PS.startSize = PlayerHomove.speed/25f;
+			PS.startSize = PlayerHomove.speed/50f;
 		}
 	}
 }

@@ -26,7 +26,8 @@ public class Game_Manager_CS : MonoBehaviour {
 	public GameObject LoadingObjects;
 
 	void Awake () {
-	
+		// Picks the rivals' pattern, 1 to 10, once before any of them starts.
+		PlayerPrefs.SetInt ("CARS_PATTERN", Random.Range (1, 11));
 	}
 
 	// Use this for initialization

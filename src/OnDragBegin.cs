@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Counts begin-drag events and shows the count on screen.
 /// </summary>
-public class OnDragBegin : MonoBehaviour {
+public class OnDragBegin : MonoBehaviour, IBeginDragHandler {
     public int temp;
 	// Use this for initialization
 	void Start () {

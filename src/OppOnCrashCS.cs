@@ -6,9 +6,11 @@ using UnityEngine;
 /// </summary>
 public class OppOnCrashCS : MonoBehaviour {
 
-	public Opponent_AI_CS ParentAI = null;
+	public Opponent_AI ParentAI = null;
 	public ObjectFollowCS ParentMover = null;
 	public bool FirstHitImpact;
+	// Raised by a hit from the player; Opponent_AI plays the hit animation and clears it.
+	public bool Play_First_Hit_Animation;
 	private int Temp;
 	private Vector3 OrignalPosition;
 	private Vector3 OrignalRotation;
@@ -139,8 +141,9 @@ public class OppOnCrashCS : MonoBehaviour {
 
 
 
-	public void OnCrash()
+	public void OnPlayerHit()
 	{
+		Play_First_Hit_Animation = true;
 
 		// Lane -1 and lane 1 knock the car outward on their side; the middle lane picks one of
 		// four offsets, 3 to 6.

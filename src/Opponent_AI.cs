@@ -2,6 +2,34 @@ using UnityEngine;
 
 public partial class Opponent_AI : MonoBehaviour {
 
+    public OppOnCrashCS OCM;
+    public GameObject MyCarMesh;
+    public GameObject MyCarMesh2;
+    public Transform Player_Car;
+    public hoMove MYHoMove;
+
+    public int CurrentLevel;
+    public int CarNumber;
+    public int StartingPoint;
+    public float NormalSpeed;
+    public float FastSpeed;
+
+    public int CarLane;
+
+    // The first and eighteenth points come from the CARS_PATTERN tables; the second to the
+    // seventeenth are set in the inspector.
+    public int FirstShiftPoint, SecondShiftPoint, ThirdShiftPoint, FourthShiftPoint, FifthShiftPoint, SixthShiftPoint, SeventhShiftPoint, EighthShiftPoint, NinthShiftPoint, TenthShiftPoint, EleventhShiftPoint, TwelevthShiftPoint, ThirteenthShiftPoint, FourteenthShiftPoint, FifteenthShiftPoint, SixteenthShiftPoint, SeventeenthShiftPoint, EighteenthShiftPoint;
+
+    private bool First_Shift, Second_Shift, Third_Shift, Fourth_Shift, Fifth_Shift, Sixth_Shift, Seventh_Shift, Eighth_Shift, Ninth_Shift, Tenth_Shift, Eleventh_Shift, Twelevth_Shift, Thirteenth_Shift, Fourteenth_Shift, Fifteenth_Shift, Sixteenth_Shift, Seventeenth_Shift, Eighteenth_Shift;
+    private bool CarShifting;
+    private bool Once;
+
+    void Start()
+    {
+        SetFirstShiftPoint();
+        SetEighteenthShiftPoint();
+    }
+
     /// <summary>
     /// Runs every frame and does three things in order. It consumes a pending hit-animation
     /// request, schedules at most one lane shift for the current level, and then either keeps the
@@ -1625,5 +1653,117 @@ public partial class Opponent_AI : MonoBehaviour {
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Puts the car in Lane: lanes -1, 0 and 1 sit 4.7 units apart sideways, as in Opponent_AI_New.
+    /// </summary>
+    void SetCarLane(int Lane)
+    {
+        CarLane = Lane;
+        transform.localPosition = new Vector3(Lane * 4.7f, 0, 0);
+    }
+
+    /// <summary>
+    /// Jumps the car on along its path to Point, as Opponent_AI_New.ShiftForward does, marks the
+    /// shift as done and clears CarShifting, so that Update can schedule the next one.
+    /// </summary>
+    void ShiftTo(int Point, ref bool Shift_Done)
+    {
+        MYHoMove.Stop();
+        MYHoMove.currentPoint = Point;
+        MYHoMove.StartMove();
+        Shift_Done = true;
+        CarShifting = false;
+    }
+
+    void FirstShiftFunctionality()
+    {
+        ShiftTo(FirstShiftPoint, ref First_Shift);
+    }
+
+    void SecondShiftFunctionality()
+    {
+        ShiftTo(SecondShiftPoint, ref Second_Shift);
+    }
+
+    void ThirdShiftFunctionality()
+    {
+        ShiftTo(ThirdShiftPoint, ref Third_Shift);
+    }
+
+    void FourthShiftFunctionality()
+    {
+        ShiftTo(FourthShiftPoint, ref Fourth_Shift);
+    }
+
+    void FifthShiftFunctionality()
+    {
+        ShiftTo(FifthShiftPoint, ref Fifth_Shift);
+    }
+
+    void SixthShiftFunctionality()
+    {
+        ShiftTo(SixthShiftPoint, ref Sixth_Shift);
+    }
+
+    void SeventhShiftFunctionality()
+    {
+        ShiftTo(SeventhShiftPoint, ref Seventh_Shift);
+    }
+
+    void EighthShiftFunctionality()
+    {
+        ShiftTo(EighthShiftPoint, ref Eighth_Shift);
+    }
+
+    void NinthShiftFunctionality()
+    {
+        ShiftTo(NinthShiftPoint, ref Ninth_Shift);
+    }
+
+    void TenthShiftFunctionality()
+    {
+        ShiftTo(TenthShiftPoint, ref Tenth_Shift);
+    }
+
+    void EleventhShiftFunctionality()
+    {
+        ShiftTo(EleventhShiftPoint, ref Eleventh_Shift);
+    }
+
+    void TwelevthShiftFunctionality()
+    {
+        ShiftTo(TwelevthShiftPoint, ref Twelevth_Shift);
+    }
+
+    void ThirteenthShiftFunctionality()
+    {
+        ShiftTo(ThirteenthShiftPoint, ref Thirteenth_Shift);
+    }
+
+    void FourteenthShiftFunctionality()
+    {
+        ShiftTo(FourteenthShiftPoint, ref Fourteenth_Shift);
+    }
+
+    void FifteenthShiftFunctionality()
+    {
+        ShiftTo(FifteenthShiftPoint, ref Fifteenth_Shift);
+    }
+
+    void SixteenthShiftFunctionality()
+    {
+        ShiftTo(SixteenthShiftPoint, ref Sixteenth_Shift);
+    }
+
+    void SeventeenthShiftFunctionality()
+    {
+        ShiftTo(SeventeenthShiftPoint, ref Seventeenth_Shift);
+    }
+
+    void EighteenthShiftFunctionality()
+    {
+        ShiftTo(EighteenthShiftPoint, ref Eighteenth_Shift);
     }
 }

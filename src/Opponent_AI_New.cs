@@ -29,11 +29,11 @@ public class Opponent_AI_New : MonoBehaviour {
 	public GameObject OppCar4;
 	public GameObject OppCar5;
 
-	public OppQuadBikeColorManagerCS ColManCar1;
-	public OppQuadBikeColorManagerCS ColManCar2;
-	public OppQuadBikeColorManagerCS2 ColManCar3;
-	public OppQuadBikeColorManagerCS ColManCar4;
-	public OppQuadBikeColorManagerCS ColManCar5;
+	public OppCarColorManagerCS ColManCar1;
+	public OppCarColorManagerCS ColManCar2;
+	public DriverColorManagerOpp ColManCar3;
+	public OppCarColorManagerCS ColManCar4;
+	public OppCarColorManagerCS ColManCar5;
 
 	public GameObject raycastObject;
 	private float SlowSpeed;

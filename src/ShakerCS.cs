@@ -27,14 +27,15 @@ public class ShakerCS : MonoBehaviour
 
         if (shake > 0)
         {
-            // Offsets add up and are never undone, so the object drifts from its starting local
-            // position.
+            // Offsets add up while the shake lasts; once it has run out the else branch puts the
+            // object back at LocalPosition.
             gameObject.transform.localPosition += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f)) * shakeAmount;
             gameObject.transform.localEulerAngles += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f)) * shakeAmount;
             shake -= Time.deltaTime * decreaseFactor;
         }
         else
         {
+            gameObject.transform.localPosition = LocalPosition;
         }
     }
 }
