@@ -37,7 +37,7 @@ public class hoMove : MonoBehaviour
 	void Update ()
 	{
 		float step = speed * Time.deltaTime;
-		while (moving && step > 0) {
+		while (moving && step > 0 && waypoints.Length > 1) {
 			Vector3 next = waypoints [(currentPoint + 1) % waypoints.Length];
 			float gap = Vector3.Distance (transform.position, next);
 			if (gap > 0)

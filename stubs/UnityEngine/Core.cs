@@ -347,12 +347,12 @@ namespace UnityEngine
 			if (go != null) {
 				if (go.activeInHierarchy)
 					ActiveChanged (go, false);
+				go.destroyed = true;
 				foreach (Transform child in go.transform.children.ToList ())
 					DestroyNow (child.gameObject);
 				go.transform.parent = null;
 				foreach (Component part in go.components)
 					Forget (part);
-				go.destroyed = true;
 				objects.Remove (go);
 			} else if (c != null) {
 				MonoBehaviour mb = c as MonoBehaviour;
