@@ -150,8 +150,7 @@ public class RaceScene : Scene
 
 		GameObject reviveScreen = GMCS.ReviveObjects;
 		Revive = Fill (Child (reviveScreen, "ReviveCountdown").AddComponent<ReviveCancelManagerCS> ());
-		Revive.gameObject.AddComponent<Image> ();
-		Revive.MyImage = Revive.GetComponent<Image> ();
+		Revive.MyImage = Revive.gameObject.AddComponent<Image> ();
 		Revive.MyAnimator = Revive.gameObject.AddComponent<Animator> ();
 		Revive.GMCS = GMCS;
 		Revive.CDCS = CDCS;
@@ -181,7 +180,7 @@ public class RaceScene : Scene
 	GameObject Pickup (string tag)
 	{
 		GameObject go = Root (tag, tag);
-		go.AddComponent<BoxCollider> ().isTrigger = false;
+		go.AddComponent<BoxCollider> ();
 		return go;
 	}
 }
