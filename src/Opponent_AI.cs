@@ -1665,14 +1665,16 @@ public partial class Opponent_AI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Jumps the car on along its path to Point, as Opponent_AI_New.ShiftForward does, marks the
-    /// shift as done and clears CarShifting, so that Update can schedule the next one.
+    /// Jumps the car on along its path to Point, as Opponent_AI_New.ShiftForward does, puts the
+    /// object that carries it there at once, as Opponent_AI_New.EnableFollow does, marks the shift
+    /// as done and clears CarShifting, so that Update can schedule the next one.
     /// </summary>
     void ShiftTo(int Point, ref bool Shift_Done)
     {
         MYHoMove.Stop();
         MYHoMove.currentPoint = Point;
         MYHoMove.StartMove();
+        OCM.ParentMover.transform.position = MYHoMove.transform.position;
         Shift_Done = true;
         CarShifting = false;
     }

@@ -139,9 +139,11 @@ public class Opponent_AI_New : MonoBehaviour {
 			print("Stop Shifting");
 		}
 		else{
-			// The jump triggers only when the player is exactly one waypoint ahead. Delay blocks
-			// another jump until EnableFollow clears it 1.5 seconds later.
+			// The jump triggers only when the player is exactly one waypoint ahead. Delay is set as
+			// the jump is scheduled, so one pass gives one jump; EnableFollow clears it 1.5 seconds
+			// after the jump.
 			if(PlayerMover.currentPoint ==	Mover.currentPoint + 1 && Delay == false && (PlayerPrefs.GetString("LEVEL_FAILED_REASON","No Reason") != "Destroyed")){
+				Delay = true;
 				Invoke("ShiftForward",0);
 			}
 		}

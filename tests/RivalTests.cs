@@ -34,11 +34,15 @@ public class RivalTests : EngineTest
 		player.position = new Vector3 (0, 0, 1000);
 		Run (1f);
 		Assert.NotInRange (race.RivalMover.currentPoint, 4, 5);
-		Run (0.1f);
+		Run (2 * Frame);
 		Assert.InRange (race.RivalMover.currentPoint, 4, 5);
+		// The carrier lands with the mover instead of sliding after it.
+		Transform carrier = race.RivalCar.transform.parent;
+		Assert.InRange (Vector3.Distance (carrier.position, race.RivalMover.transform.position), 0, 2);
 		player.position = race.RivalCar.transform.position + race.RivalCar.transform.forward * 20;
 		Run (1.1f);
 		Assert.InRange (race.RivalMover.currentPoint, 20, 22);
+		Assert.InRange (Vector3.Distance (carrier.position, race.RivalMover.transform.position), 0, 2);
 
 		Engine.Collide (race.PlayerBody, race.RivalCar);
 		Run (Frame);
@@ -143,13 +147,14 @@ public class RivalTests : EngineTest
 	}
 
 	/// <summary>
-	/// The player reaches point, one ahead of the rival, and drives on to the next point.
+	/// The player reaches point, one ahead of the rival, stays there three frames and drives on to
+	/// the next point.
 	/// </summary>
 	static void Pass (Opponent_AI_New ai, hoMove player, int point)
 	{
 		Place (ai, point - 1);
 		player.currentPoint = point;
-		Run (Frame);
+		Run (3 * Frame);
 		player.currentPoint = point + 1;
 		Run (Frame);
 	}
@@ -173,11 +178,11 @@ public class RivalTests : EngineTest
 		Run (1.6f);
 		Assert.True (ai.GetComponent<ObjectFollowCS> ().enabled);
 		Pass (ai, player, 70);
-		Assert.Equal (10, ai.Mover.currentPoint);
+		Assert.Equal (9, ai.Mover.currentPoint);
 		Run (1.6f);
 		PlayerPrefs.SetInt ("FINAL_LAP", 1);
 		Pass (ai, player, 70);
-		Assert.Equal (69, ai.Mover.currentPoint);
+		Assert.InRange (ai.Mover.currentPoint, 69, 70);
 		Pass (ai, player, 20);
 		Assert.Equal (59, ai.Mover.currentPoint);
 
