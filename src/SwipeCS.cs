@@ -55,7 +55,7 @@ public class SwipeCS : MonoBehaviour
 	public GameObject 					SlowEffect, BlurrEffect;
 
 
-	void Update () 
+	protected virtual void Update () 
 	{
 		// Input is ignored once the level has failed or the race has ended.
 		if(PlayerPrefs.GetString("LEVEL_FAILED_REASON", "No Reason") == "No Reason" && PlayerPrefs.GetInt("RACE_COMPLETED", 0) == 0)

@@ -499,30 +499,56 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job17_tutorial_steers_by_its_swipe_reader_and_completes ()
+	public void Job17_tutorial_stops_time_for_a_lane_change_a_boost_and_a_slow_motion_then_completes ()
 	{
+		PlayerPrefs.SetInt ("BOOST_PICKUP_NUMBERS", 1);
+		PlayerPrefs.SetInt ("SLOW_PICKUP_NUMBERS", 1);
 		RaceScene race = new RaceScene ("Level_Tutorial");
 		TutorialManagerNew tutorial = race.Tutorial;
-		race.Laps.FinalLap = 1;
+		SwipeCS_Tutorial reader = tutorial.SCST;
+		Image fuel = race.Fuel.GetComponent<Image> ();
+		race.Laps.FinalLap = 5;
 		Run (Frame);
 		Assert.True (tutorial.Play_Screen);
 		Assert.Equal (new [] { "HideBanner", "HideHeyzapInterstitial" }, AdsManager.SharedObject ().calls.Take (2));
+		Run (2.9f);
+		Assert.Equal (0, reader.HelpNumber);
+		RunUntil (() => reader.HelpNumber == 1, 0.2f);
+		Assert.True (reader.LaneHand.activeSelf);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Showing_TUTORAIL"));
+		float full = fuel.fillAmount;
+		Escape ();
+		Assert.True (tutorial.Pause_Screen);
+		Scene.Swipe (120, 0);
+		Escape ();
+		Assert.True (tutorial.Play_Screen);
+		Scene.Swipe (0, 120);
+		Run (1f);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal (full, fuel.fillAmount);
+		Assert.Equal (0, race.PCAI.CarLane);
+		Assert.Equal (0, PlayerPrefs.GetInt ("MOTION_BLUR"));
+
 		Scene.Swipe (120, 0);
 		Assert.Equal (1, race.PCAI.CarLane);
-		Assert.False (race.PCAI.SwiperT.SwipingRight);
-		Escape ();
-		Assert.True (tutorial.Pause_Screen && tutorial.PauseScreenObjects.activeSelf);
-		Escape ();
-		Assert.True (tutorial.Play_Screen && tutorial.PlayScreenObjects.activeSelf);
-
-		tutorial.SCST.HelpNumber = 2;
-		tutorial.ShowPlayScreenObjects ();
-		Assert.Equal (0, Time.timeScale);
-		tutorial.SCST.HelpNumber = 4;
-		tutorial.ShowPlayScreenObjects ();
 		Assert.Equal (1, Time.timeScale);
+		Assert.False (reader.LaneHand.activeSelf);
+		Assert.Equal (0, PlayerPrefs.GetInt ("Showing_TUTORAIL"));
+		RunUntil (() => reader.HelpNumber == 2, 0.4f);
+		Assert.True (reader.BoostHand.activeSelf);
+		Scene.Swipe (0, 120);
+		Assert.Equal (1, PlayerPrefs.GetInt ("MOTION_BLUR"));
+		Assert.False (reader.BoostHand.activeSelf);
+		Run (5.8f);
+		Assert.Equal (0, reader.HelpNumber);
+		RunUntil (() => reader.HelpNumber == 3, 0.4f);
+		Assert.True (reader.SlowHand.activeSelf);
+		Scene.Swipe (0, -120);
+		Assert.Equal (0.5f, Time.timeScale);
+		Assert.Equal (1, PlayerPrefs.GetInt ("SLOW_EFFECT"));
 
-		RunUntil (() => tutorial.Tutorial_Complete_Screen, 14f);
+		RunUntil (() => tutorial.Tutorial_Complete_Screen || reader.HelpNumber != 0, 20f);
+		Assert.Equal (0, reader.HelpNumber);
 		Assert.True (tutorial.TutorialCompleteObjects.activeSelf);
 		Assert.False (race.GMCS.Level_Complete_Screen);
 		Run (Frame);
@@ -530,5 +556,15 @@ public class RaceTests : EngineTest
 		tutorial.LoadLevel1 ();
 		Run (2.1f);
 		Assert.Equal (new [] { "Level1" }, Application.levelsLoaded);
+	}
+
+	[Fact]
+	public void Job17_leaving_the_tutorial_during_a_step_clears_its_saved_flag ()
+	{
+		RaceScene race = new RaceScene ("Level_Tutorial");
+		RunUntil (() => race.Tutorial.SCST.HelpNumber == 1, 3.2f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Showing_TUTORAIL"));
+		race.Swiper.enabled = false;
+		Assert.Equal (0, PlayerPrefs.GetInt ("Showing_TUTORAIL"));
 	}
 }
