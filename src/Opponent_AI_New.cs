@@ -86,7 +86,6 @@ public class Opponent_AI_New : MonoBehaviour {
 
 	private void ShiftForward (){
 		print("Shifting Forward!");
-		Delay = true;
 		// Following is switched off while the mover is relocated, otherwise the body would be
 		// dragged along the track to the new point. EnableFollow snaps it there instead.
 		gameObject.GetComponent<ObjectFollowCS>().enabled = false;
