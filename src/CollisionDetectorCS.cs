@@ -259,6 +259,11 @@ public class CollisionDetectorCS : MonoBehaviour
 	{
 		MotionPickupSound.active = false;
 	}
+
+	void DisableRevivePickup ()
+	{
+		RevivePickupSound.active = false;
+	}
 	
 	
 	/// <summary>
@@ -535,6 +540,7 @@ public class CollisionDetectorCS : MonoBehaviour
 			
 			if (PlayerPrefs.GetInt ("SOUND", 0) == 1) {
 				RevivePickupSound.active = true;
+				Invoke ("DisableRevivePickup", 2f);
 				
 			}
 		}

@@ -17,9 +17,8 @@ public class DisplaySpeedCS : MonoBehaviour
 	void Update ()
 	{
 
-		// Display is capped by raw speed, not the scaled value, so scaled readings above 380 can
-		// still appear.
-		if (ParentIMove.speed > 380) {
+		// Display is capped on the scaled value, so it never reads above 380.
+		if (Mutiplier * ParentIMove.speed > 380) {
 			MyText.text = "380MPH";
 			
 		} else {

@@ -20,8 +20,9 @@ public class EnableOtherObjectOnEnable : MonoBehaviour {
 
 	void OnDisable ()
 	{
-		// Disabling this object does not cancel Invoke calls, so an enable still waiting from a
-		// quick on-off can fire after this disable.
+		// An enable still waiting from a quick on-off is cancelled, so it cannot fire after this
+		// disable.
+		CancelInvoke ("EnObject");
 		Invoke ("DisObject", 0f);
 	}
 

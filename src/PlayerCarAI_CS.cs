@@ -103,7 +103,7 @@ public class PlayerCarAI_CS : MonoBehaviour
 		}
 		else if(CurrentSpeed > 0f)
 		{
-			CurrentSpeed --;
+			CurrentSpeed = Mathf.Max (CurrentSpeed - 1f, 0f);
 		}
 
 		// The tutorial scene reads a separate swipe component; both branches must keep the same

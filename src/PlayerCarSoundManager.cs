@@ -14,7 +14,7 @@ public class PlayerCarSoundManager : MonoBehaviour {
 	public float CarSoundMinPitch = 0.5f;
 	public float CarSoundMaxPitch = 1.5f;
 
-	public float val = 0;
+	public float val = 1;
 
 	// Use this for initialization
 	void Start () {

@@ -8,7 +8,7 @@ public class PlayerCarSoundManagerCS : MonoBehaviour
 {
 	public AudioSource 		CarSound;
 
-	public float			MaxVolume = 1f, CarMinSpeed = 100f, CarMaxSpeed = 200f, CarSoundMinPitch = 0.5f, CarSoundMaxPitch = 1.5f, val;
+	public float			MaxVolume = 1f, CarMinSpeed = 100f, CarMaxSpeed = 200f, CarSoundMinPitch = 0.5f, CarSoundMaxPitch = 1.5f, val = 1f;
 
 	void Start () 
 	{

@@ -8,9 +8,11 @@ public class ShakerCS : MonoBehaviour
 
 	public float 		shake = 1f, shakeAmount = 0.7f, decreaseFactor = 1.0f;
 
+	Vector3				LocalEulerAngles;
+
 	void Start () 
 	{
-
+		LocalEulerAngles = gameObject.transform.localEulerAngles;
 	}
 
 	/// <summary>
@@ -28,7 +30,7 @@ public class ShakerCS : MonoBehaviour
         if (shake > 0)
         {
             // Offsets add up while the shake lasts; once it has run out the else branch puts the
-            // object back at LocalPosition.
+            // object back at LocalPosition and its starting rotation.
             gameObject.transform.localPosition += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f)) * shakeAmount;
             gameObject.transform.localEulerAngles += new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f)) * shakeAmount;
             shake -= Time.deltaTime * decreaseFactor;
@@ -36,6 +38,7 @@ public class ShakerCS : MonoBehaviour
         else
         {
             gameObject.transform.localPosition = LocalPosition;
+            gameObject.transform.localEulerAngles = LocalEulerAngles;
         }
     }
 }

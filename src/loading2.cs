@@ -54,9 +54,7 @@ public class loading2 : MonoBehaviour
 			if (!loading_obj.isDone)
 			{
 				print(loading_obj.progress * 100);
-				// Progress is multiplied by 10, so fillAmount reaches its clamp of 1 once progress
-				// is 0.1.
-				LoadingImage.fillAmount = loading_obj.progress * 10;//loading bar mechanics
+				LoadingImage.fillAmount = loading_obj.progress;//loading bar mechanics
 			}
 			else
 			{

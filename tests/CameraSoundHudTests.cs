@@ -119,12 +119,14 @@ public class CameraSoundHudTests : EngineTest
 		ShakerCS shaker = scene.Root ("Lens").AddComponent<ShakerCS> ();
 		shaker.LocalPosition = new Vector3 (1, 2, 3);
 		shaker.transform.localPosition = shaker.LocalPosition;
+		shaker.transform.localEulerAngles = new Vector3 (10, 20, 30);
 		shaker.shake = 0.3f;
 		scene.Open ();
 		Run (Frame);
 		Assert.NotEqual (shaker.LocalPosition, shaker.transform.localPosition);
 		Run (0.4f);
 		Assert.Equal (shaker.LocalPosition, shaker.transform.localPosition);
+		Assert.True (Vector3.Distance (new Vector3 (10, 20, 30), shaker.transform.localEulerAngles) < 0.01f);
 		shaker.shake = 0.6f;
 		PlayerPrefs.SetInt ("IS_PAUSED", 1);
 		Run (Frame);
@@ -149,7 +151,6 @@ public class CameraSoundHudTests : EngineTest
 		PlayerCarSoundManagerCS cs = scene.Root ("Car2").AddComponent<PlayerCarSoundManagerCS> ();
 		old.CarSound = EngineSound (old);
 		cs.CarSound = EngineSound (cs);
-		old.val = cs.val = 1;
 		LowHealthBeepManager beep = scene.Root ("Beep").AddComponent<LowHealthBeepManager> ();
 		beep.MyAudio = beep.gameObject.AddComponent<AudioSource> ();
 		beep.MinVolume = 0.1f;

@@ -52,10 +52,9 @@ public class MenuTests : EngineTest
 		Assert.True (loading.Bars.activeSelf);
 		Run (0.9f);
 		Assert.Equal (0, loading.LoadingImage.fillAmount);
-		Run (3 * Frame);
-		Assert.InRange (loading.LoadingImage.fillAmount, 0.01f, 0.99f);
-		Run (2f);
-		Assert.Equal (1, loading.LoadingImage.fillAmount);
+		Run (1f);
+		Assert.InRange (loading.LoadingImage.fillAmount, 0.45f, 0.55f);
+		Run (1.1f);
 		Assert.Equal (new [] { "Level1" }, Application.levelsLoaded);
 	}
 

@@ -169,6 +169,11 @@ namespace UnityEngine
 			Engine.invokes.RemoveAll (i => i.Target == this);
 		}
 
+		public void CancelInvoke (string methodName)
+		{
+			Engine.invokes.RemoveAll (i => i.Target == this && i.Method == methodName);
+		}
+
 		public static void print (object message)
 		{
 			Debug.Log (message);

@@ -180,6 +180,7 @@ namespace UnityEngine
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
+		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 
 		/// <summary>
