@@ -24,7 +24,7 @@ public class CollisionDetectorCS : MonoBehaviour
 	bool LerpCar = false;
 	
 	
-	int Temp;
+	int CrashSpin;
 	
 	
 	public Game_Manager_CS GMCS;
@@ -198,23 +198,23 @@ public class CollisionDetectorCS : MonoBehaviour
 		// LerpCar is true only between the crash and LerpFalse, so this spin torque is added each
 		// frame for about 1.5 seconds.
 		if (LerpCar == true) {
-			if (Temp == 1) {
+			if (CrashSpin == 1) {
 				
 				GetComponent<Rigidbody>().AddTorque (0, 100, 0);
 			}
 			
 			
-			if (Temp == 2) {
+			if (CrashSpin == 2) {
 				
 				GetComponent<Rigidbody>().AddTorque (0, -100, 0);
 			}
 			
-			if (Temp == 3) {
+			if (CrashSpin == 3) {
 				
 				GetComponent<Rigidbody>().AddTorque (0, -120, 0);
 			}
 			
-			if (Temp == 4) {
+			if (CrashSpin == 4) {
 				
 				GetComponent<Rigidbody>().AddTorque (0, 120, 0);
 			}
@@ -398,16 +398,16 @@ public class CollisionDetectorCS : MonoBehaviour
 				// Picks 1 to 4, choosing which spin Update applies.
 				switch (Random.Range (1, 5)) {
 				case 1:
-					Temp = 1;
+					CrashSpin = 1;
 					break;
 				case 2:
-					Temp = 2;
+					CrashSpin = 2;
 					break;
 				case 3:
-					Temp = 3;
+					CrashSpin = 3;
 					break;
 				case 4:
-					Temp = 4;
+					CrashSpin = 4;
 					break;
 					
 					

@@ -10,7 +10,7 @@ public class HealthPercDisp : MonoBehaviour
 
 	public CollisionDetectorCS CDCS;
 	
-	float temp, temp2,temp3;
+	float HealthLeft, HealthPerc,RoundedHealthPerc;
 
 	// Use this for initialization
 	void Start ()
@@ -21,12 +21,12 @@ public class HealthPercDisp : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		temp = CDCS.MaxCarHitValue - CDCS.CarHitValue;
+		HealthLeft = CDCS.MaxCarHitValue - CDCS.CarHitValue;
 		// Example: max 200 and hit value 50 give 150/200*100 = 75%. A max of zero would produce a
 		// non-number result.
-		temp2 = (temp / CDCS.MaxCarHitValue)*100;
-		temp3 = Mathf.RoundToInt(temp2);
+		HealthPerc = (HealthLeft / CDCS.MaxCarHitValue)*100;
+		RoundedHealthPerc = Mathf.RoundToInt(HealthPerc);
 		
-		HealtText.text = "" + temp3 + "%";
+		HealtText.text = "" + RoundedHealthPerc + "%";
 	}
 }

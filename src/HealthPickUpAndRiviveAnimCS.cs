@@ -7,7 +7,7 @@ public class HealthPickUpAndRiviveAnimCS : MonoBehaviour
 	public Image MyImage;
 	public Color NormalColor;
 	public Color FaintColor;
-	float temp;
+	float AlphaValue;
 	
 	public float MinAlphaValue = 50f;
 	public float MaxAlphaValue = 200f;
@@ -23,7 +23,7 @@ public class HealthPickUpAndRiviveAnimCS : MonoBehaviour
 	void Start ()
 	{
 		// Starting just above the maximum makes the first blink frame begin by fading down.
-		temp = MaxAlphaValue+1;
+		AlphaValue = MaxAlphaValue+1;
 	
 		// Clears any low-health state kept from an earlier race.
 		PlayerPrefs.SetInt ("LOW_HEALTH", 0);
@@ -68,10 +68,10 @@ public class HealthPickUpAndRiviveAnimCS : MonoBehaviour
 		{
 			BlinkingSpeedLight = 30;
 			BlinkingSpeedDark = 60;
-			if(reducing == false && temp >= MaxAlphaValue){
+			if(reducing == false && AlphaValue >= MaxAlphaValue){
 				reducing = true;
 			}
-			else if(reducing == true && temp <= MinAlphaValue){
+			else if(reducing == true && AlphaValue <= MinAlphaValue){
 				reducing = false;
 			}
 			
@@ -80,40 +80,40 @@ public class HealthPickUpAndRiviveAnimCS : MonoBehaviour
 			{
 				// Alpha changes by a fixed step per frame, so the blink rate depends on frame
 				// rate; values are on a 0 to 255 scale and divided by 255 for Color.
-				temp -= BlinkingSpeedLight;
+				AlphaValue -= BlinkingSpeedLight;
 				
 			}
 			else if (reducing == false)
 			{
-				temp += BlinkingSpeedDark;
+				AlphaValue += BlinkingSpeedDark;
 				
 			}
-			FaintColor.a = temp / 255f;
+			FaintColor.a = AlphaValue / 255f;
 			MyImage.color = FaintColor;
 		}
 		else if (LowHealth == true)
 		{
 			BlinkingSpeedLight = 10;
 			BlinkingSpeedDark = 10;
-			if(reducing == false && temp >= MaxAlphaValue){
+			if(reducing == false && AlphaValue >= MaxAlphaValue){
 				reducing = true;
 			}
-			else if(reducing == true && temp <= MinAlphaValue){
+			else if(reducing == true && AlphaValue <= MinAlphaValue){
 				reducing = false;
 			}
 			
 			
 			if (reducing == true)
 			{
-				temp -= BlinkingSpeedLight;
+				AlphaValue -= BlinkingSpeedLight;
 				
 			}
 			else if (reducing == false)
 			{
-				temp += BlinkingSpeedDark;
+				AlphaValue += BlinkingSpeedDark;
 				
 			}
-			FaintColor.a = temp / 255f;
+			FaintColor.a = AlphaValue / 255f;
 			MyImage.color = FaintColor;
 		}
 		else

@@ -68,7 +68,7 @@ public class LevelSelectionManagerNew : MonoBehaviour {
                 if (RectFire.Contains(Input.GetTouch(i).position))
                 {
                     print("in");
-                    temp = 1;
+                    TouchState = 1;
                     SM.enabled = false;
                 }
                 
@@ -78,20 +78,20 @@ public class LevelSelectionManagerNew : MonoBehaviour {
                 if (RectFire.Contains(Input.GetTouch(i).position))
                 {
                     print("in2");
-                    temp = 2;
+                    TouchState = 2;
                     SM.enabled = true;
                 }
 
             }
             else
             {
-                temp = 3;
+                TouchState = 3;
                 SM.enabled = true;
             }
             
         }
 	}
-    int temp;
+    int TouchState;
     Rect RectFire;
     public float MaxObjectSize = 2f;
     public float MinObjectSize = 1f;
@@ -155,7 +155,7 @@ public class LevelSelectionManagerNew : MonoBehaviour {
     public Texture TempTex;
     void OnGUIs()
     {
-        GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.4f, 200, 40), "Temp :" + temp);
+        GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.4f, 200, 40), "Temp :" + TouchState);
         GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.6f, 200, 40), "Scroll bar value :" + SM.SB.value);
     }
 

@@ -11,7 +11,7 @@ public class OppOnCrashCS : MonoBehaviour {
 	public bool FirstHitImpact;
 	// Raised by a hit from the player; Opponent_AI plays the hit animation and clears it.
 	public bool Play_First_Hit_Animation;
-	private int Temp;
+	private int CrashNumber;
 	private Vector3 OrignalPosition;
 	private Vector3 OrignalRotation;
 	private Vector3 CrashPosition1 = new Vector3(7f,2f,10f);
@@ -54,34 +54,34 @@ public class OppOnCrashCS : MonoBehaviour {
 	
 		if(FirstHitImpact)
 		{
-			if(Temp==1)
+			if(CrashNumber==1)
 			{
 				// Target is always current + offset, so the car keeps drifting at a steady pace
 				// until HitImpactFalse resets it after 1.5s.
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition1, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation1 , Time.deltaTime * 3);	
 			}
-			else if(Temp==2)
+			else if(CrashNumber==2)
 			{
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition2, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation2 , Time.deltaTime * 3);
 			}
-			else if(Temp==3)
+			else if(CrashNumber==3)
 			{
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition3, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation3 , Time.deltaTime * 3);
 			}
-			else if(Temp==4)
+			else if(CrashNumber==4)
 			{
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition4, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation4 , Time.deltaTime * 3);
 			}
-			else if(Temp==5)
+			else if(CrashNumber==5)
 			{
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition5, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation5 , Time.deltaTime * 3);
 			}
-			else if(Temp==6)
+			else if(CrashNumber==6)
 			{
 				transform.localPosition = Vector3.Lerp(transform.localPosition, transform.localPosition + CrashPosition6, Time.deltaTime * 3);
 				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, transform.localEulerAngles + CrashRotation6 , Time.deltaTime * 3);
@@ -149,7 +149,7 @@ public class OppOnCrashCS : MonoBehaviour {
 		// four offsets, 3 to 6.
 		if (ParentAI.CarLane == -1)
 		{
-			Temp = 2;
+			CrashNumber = 2;
 
 		}
 		else if(ParentAI.CarLane == 0)
@@ -157,23 +157,23 @@ public class OppOnCrashCS : MonoBehaviour {
 			switch (Random.Range(1,5))
 			{
 			case 1:
-				Temp = 3;
+				CrashNumber = 3;
 				break;
 			case 2:
-				Temp = 4;
+				CrashNumber = 4;
 				break;
 			case 3:
-				Temp = 5;
+				CrashNumber = 5;
 				break;
 			case 4:
-				Temp = 6;
+				CrashNumber = 6;
 				break;
 				
 			}
 		}
 		else if(ParentAI.CarLane == 1)
 		{
-			Temp = 1;
+			CrashNumber = 1;
 		}
 		FirstHitImpact = true;
 		// The pose is restored after 1.5s whatever the crash offset was.

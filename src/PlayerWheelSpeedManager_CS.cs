@@ -4,7 +4,7 @@ public class PlayerWheelSpeedManager_CS : MonoBehaviour
 {
 	public hoMove		PlayerMover;
 
-	private float		Temp = 5f;
+	private float		SpeedDivisor = 5f;
 
 	void Start () 
 	{
@@ -16,7 +16,7 @@ public class PlayerWheelSpeedManager_CS : MonoBehaviour
 		if(Time.timeScale != 0)
 		{
 			// Wheel spin per frame is the mover speed divided by 5, in degrees.
-			transform.Rotate(PlayerMover.speed / Temp , 0, 0);
+			transform.Rotate(PlayerMover.speed / SpeedDivisor , 0, 0);
 		}
 	}
 }

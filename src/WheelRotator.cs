@@ -3,22 +3,22 @@ using UnityEngine;
 public class WheelRotator : MonoBehaviour 
 {
 	public float MaxSpeed                       =   180;
-	private float temp;
+	private float CurrentSpeed;
 	void Start()
 	{
-		temp = PlayerPrefs.GetFloat ("PlayerCarSpeed",0);
+		CurrentSpeed = PlayerPrefs.GetFloat ("PlayerCarSpeed",0);
 	
 	}
 	void Update()
 	{
 		// The speed creeps up by 0.005 each frame until it passes MaxSpeed. It can end up to one
 		// step above it.
-		if (temp <= MaxSpeed) 
+		if (CurrentSpeed <= MaxSpeed) 
 		{
-			temp += 0.005f;
+			CurrentSpeed += 0.005f;
 		}
 		// Each frame the wheel turns by speed/7 degrees, so a speed of 140 gives 20 degrees per
 		// frame.
-		transform.Rotate (temp/7, 0, 0);
+		transform.Rotate (CurrentSpeed/7, 0, 0);
 	}
 }
