@@ -328,7 +328,7 @@ public class CollisionDetectorCS : MonoBehaviour
 				CarHitValue = CarHitValue + 1;
 				// Each hit removes one share of the bar; with MaxCarHitValue 10 the fill drops by
 				// 0.1.
-				HealthBarImg.fillAmount -= (1f / MaxCarHitValue) * 1;
+				HealthBarImg.fillAmount -= 1f / MaxCarHitValue;
 				
 			}
 			
@@ -494,10 +494,10 @@ public class CollisionDetectorCS : MonoBehaviour
 			
 			// Restores one hit's share; when that would reach or pass full, the bar snaps to 1 and
 			// hits reset to 0 to absorb float drift.
-			if (HealthBarImg.fillAmount < 1 - ((1f / MaxCarHitValue) * 1)) {
-				HealthBarImg.fillAmount += (1f / MaxCarHitValue) * 1;
+			if (HealthBarImg.fillAmount < 1 - (1f / MaxCarHitValue)) {
+				HealthBarImg.fillAmount += 1f / MaxCarHitValue;
 				CarHitValue = CarHitValue - 1;
-			} else if (HealthBarImg.fillAmount >= 1 - ((1f / MaxCarHitValue) * 1)) {
+			} else if (HealthBarImg.fillAmount >= 1 - (1f / MaxCarHitValue)) {
 				HealthBarImg.fillAmount = 1f;
 				CarHitValue = 0;
 			}

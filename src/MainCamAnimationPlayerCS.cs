@@ -89,9 +89,7 @@ public class MainCamAnimationPlayerCS : MonoBehaviour
         print("race comp anim!");
 
         // Integer Random.Range excludes the upper bound, so this yields only 1 or 2.
-        int ran2 = Random.Range(1, 3);
-
-        switch (ran2)
+        switch (Random.Range(1, 3))
         {
 
             case 1:
@@ -114,8 +112,7 @@ public class MainCamAnimationPlayerCS : MonoBehaviour
         {
             // Yields 1..7; clips 1 and 5 each have two cases, so they come up twice as often, and
             // clips 2 and 4 never play.
-            int ran = Random.Range(1, 8);
-            switch (ran)
+            switch (Random.Range(1, 8))
             {
                 case 1:
                     GetComponent<Animation>().CrossFade("CamAnimation1", 0.01f);

@@ -112,8 +112,7 @@ public class OppOnCrashCS : MonoBehaviour {
 		GetComponent<Rigidbody>().mass = 200f;
 
 		// Yields 1 or 2 only: forward plus a push to the right or to the left.
-		int tot = Random.Range (1, 3);
-		switch (tot)
+		switch (Random.Range (1, 3))
 		{
 		case 1:
 			GetComponent<Rigidbody>().AddForce(this.transform.forward*100000);

@@ -32,8 +32,7 @@ public class PlayerCarSoundManager : MonoBehaviour {
 
 		// Random.Range with ints excludes the maximum, so this picks 1 to 5 and every case is
 		// covered.
-		int RandomNumber = Random.Range (1, 6);
-		switch (RandomNumber)
+		switch (Random.Range (1, 6))
 		{
 		case 1:
 			Invoke("DecreasePitch", 5);
@@ -63,9 +62,8 @@ public class PlayerCarSoundManager : MonoBehaviour {
 	{
         // Maps speed linearly onto the pitch range, with no clamp. With the defaults, a speed of
         // 150 gives 0.5 + 1.0 × 0.5 = 1.0, and a speed above 200 pushes the pitch past 1.5.
-        // CarMaxSpeed must differ from CarMinSpeed, or the division fails. The final /1 has no
-        // effect.
-        CarSound.pitch = ((CarSoundMinPitch + ((CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed)))) / val) / 1 ;
+        // CarMaxSpeed must differ from CarMinSpeed, or the division fails.
+        CarSound.pitch = (CarSoundMinPitch + ((CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed)))) / val;
 		if (val > 1)
 		{
             val -= 0.001f;

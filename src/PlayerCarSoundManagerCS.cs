@@ -52,9 +52,7 @@ public class PlayerCarSoundManagerCS : MonoBehaviour
 	{
 		// Maps speed linearly onto the pitch range: with the defaults, speed 150 gives pitch 1.0;
 		// speeds outside 100 to 200 go outside 0.5 to 1.5.
-		float finalEngingSound = CarSound.pitch = CarSoundMinPitch + (CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed));
-
-		CarSound.pitch = finalEngingSound / val / 1;
+		CarSound.pitch = (CarSoundMinPitch + (CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed))) / val;
 
 		// When Soung Velocity Compared to Car Velocity is Low Make Pitch Slow So after starting Car Starts at Right smoothly
 
