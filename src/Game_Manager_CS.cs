@@ -32,8 +32,7 @@ public class Game_Manager_CS : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Minus one matches SleepTimeout.NeverSleep, so the device stays awake during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 
 

@@ -236,7 +236,7 @@ public class Opponent_AI_New : MonoBehaviour {
 			break;
 		}
 		// Resets any tilt the body picked up before the jump.
-		MyInnerBody.localEulerAngles = new Vector3 (0f, 0f, 0f);
+		MyInnerBody.localEulerAngles = Vector3.zero;
 		gameObject.GetComponent<ObjectFollowCS>().enabled = true;
 		Delay = false;
 		Delay2 = false;

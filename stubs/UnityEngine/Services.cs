@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: time, input, PlayerPrefs held in memory, Application (scene
-// loads, URLs and quitting are recorded so they can be read back), Screen, GUI and Debug.
+// loads, URLs and quitting are recorded so they can be read back), Screen, SleepTimeout, GUI and
+// Debug.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -153,6 +154,11 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720, sleepTimeout;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 
 	public static class GUI
