@@ -13,7 +13,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job22_intro_cameras_play_a_clip_and_time_their_cues ()
+	public void Intro_cameras_play_a_clip_and_time_their_cues ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		Scene scene = new Scene ();
@@ -53,7 +53,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job22_follow_cameras_trail_their_targets ()
+	public void Follow_cameras_trail_their_targets ()
 	{
 		Scene scene = new Scene ();
 		GameObject target = scene.Root ("Target");
@@ -78,7 +78,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job22_inner_cube_follows_the_lane_and_turns_with_skid_marks_and_sounds ()
+	public void Inner_cube_follows_the_lane_and_turns_with_skid_marks_and_sounds ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		RaceScene race = new RaceScene ();
@@ -113,7 +113,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job22_shaker_puts_the_object_back_once_the_shake_has_run_out ()
+	public void Shaker_puts_the_object_back_once_the_shake_has_run_out ()
 	{
 		Scene scene = new Scene ();
 		ShakerCS shaker = scene.Root ("Lens").AddComponent<ShakerCS> ();
@@ -143,7 +143,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job23_engine_sound_pitch_follows_speed_and_volume_follows_the_flags ()
+	public void Engine_sound_pitch_follows_speed_and_volume_follows_the_flags ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		Scene scene = new Scene ();
@@ -182,7 +182,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job24_hud_shows_speed_and_cash_and_small_movers_turn_and_move ()
+	public void Hud_shows_speed_and_cash_and_small_movers_turn_and_move ()
 	{
 		PlayerPrefs.SetInt ("CURRENT_CASH", 30);
 		PlayerPrefs.SetFloat ("PlayerCarSpeed", 140);
@@ -234,7 +234,7 @@ public class CameraSoundHudTests : EngineTest
 	}
 
 	[Fact]
-	public void Job24_dust_size_rises_steadily_with_speed_up_to_two ()
+	public void Dust_size_rises_steadily_with_speed_up_to_two ()
 	{
 		Scene scene = new Scene ();
 		GameObject dust = scene.Root ("Dust");

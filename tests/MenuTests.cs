@@ -24,7 +24,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job01_splash_loads_its_scene_after_the_delay ()
+	public void Splash_loads_its_scene_after_the_delay ()
 	{
 		Scene scene = new Scene ();
 		MenuLoaderAfterSplash splash = scene.Root ("Splash").AddComponent<MenuLoaderAfterSplash> ();
@@ -38,7 +38,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job02_loading_screen_shows_bars_then_loads_and_fills_from_progress ()
+	public void Loading_screen_shows_bars_then_loads_and_fills_from_progress ()
 	{
 		Scene scene = new Scene ();
 		loading2 loading = Scene.Fill (scene.Root ("Loading").AddComponent<loading2> ());
@@ -59,7 +59,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job03_main_menu_sets_first_launch_defaults_and_switches_panels ()
+	public void Main_menu_sets_first_launch_defaults_and_switches_panels ()
 	{
 		Game_Manager_Main_Menu_New menu = Menu ();
 		Assert.Equal (new [] { 1, 2, 2, 1 }, new [] { "FIRST_TIME_ONLY_1", "BOOST_PICKUP_NUMBERS", "SLOW_PICKUP_NUMBERS", "SOUND" }.Select (k => PlayerPrefs.GetInt (k)));
@@ -87,7 +87,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job03_first_launch_defaults_are_not_written_again ()
+	public void First_launch_defaults_are_not_written_again ()
 	{
 		PlayerPrefs.SetInt ("FIRST_TIME_ONLY_1", 1);
 		PlayerPrefs.SetInt ("SOUND", 0);
@@ -97,7 +97,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job04_sound_button_keeps_setting_sprite_and_click_sounds_in_step ()
+	public void Sound_button_keeps_setting_sprite_and_click_sounds_in_step ()
 	{
 		Game_Manager_Main_Menu_New menu = Menu ();
 		Assert.Same (menu.SoundOnSprite, menu.SoundButtonImage.sprite);
@@ -118,7 +118,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job05_bike_shop_navigates_locks_and_sells_bikes ()
+	public void Bike_shop_navigates_locks_and_sells_bikes ()
 	{
 		Game_Manager_Main_Menu_New menu = Menu ();
 		Assert.Equal (1, menu.CurrentActiveBike);
@@ -152,7 +152,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job05_camRot_turns_the_camera_by_drag_only_while_the_shop_is_open ()
+	public void CamRot_turns_the_camera_by_drag_only_while_the_shop_is_open ()
 	{
 		Game_Manager_Main_Menu_New menu = Menu ();
 		Scene.Swipe (200, 0);
@@ -170,7 +170,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job06_share_and_more_games_buttons ()
+	public void Share_and_more_games_buttons ()
 	{
 		Game_Manager_Main_Menu_New menu = Menu ();
 		menu.shareBT ();
@@ -197,7 +197,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job07_level_selection_scrolls_scales_snaps_and_loads ()
+	public void Level_selection_scrolls_scales_snaps_and_loads ()
 	{
 		LevelSelectionManagerNew selection = LevelSelection ();
 		Assert.Equal (2600, selection.ScrollView.velocity.x);
@@ -228,7 +228,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void Job07_a_touch_outside_the_scroll_area_leaves_snapping_on ()
+	public void A_touch_outside_the_scroll_area_leaves_snapping_on ()
 	{
 		LevelSelectionManagerNew selection = LevelSelection ();
 		Engine.RunFrame (Frame, new [] { new Touch (TouchPhase.Stationary, new Vector2 (10, 5)) });

@@ -25,7 +25,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job08_race_screens_keep_time_scale_pause_flag_and_ads_in_step ()
+	public void Race_screens_keep_time_scale_pause_flag_and_ads_in_step ()
 	{
 		RaceScene race = new RaceScene ();
 		Game_Manager_CS gm = race.GMCS;
@@ -59,7 +59,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job08_screens_show_no_ads_once_paid_for_and_revive_and_fail_stop_time ()
+	public void Screens_show_no_ads_once_paid_for_and_revive_and_fail_stop_time ()
 	{
 		PlayerPrefs.SetInt ("CAN_SHOW_ADS", 1);
 		RaceScene race = new RaceScene ();
@@ -75,7 +75,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job08_in_game_shop_opens_only_in_normal_play ()
+	public void In_game_shop_opens_only_in_normal_play ()
 	{
 		RaceScene race = new RaceScene ();
 		Run (Frame);
@@ -97,7 +97,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job09_speed_builds_eases_at_turns_coasts_and_slows_after_a_fail ()
+	public void Speed_builds_eases_at_turns_coasts_and_slows_after_a_fail ()
 	{
 		PlayerPrefs.SetInt ("OPPONENT_CAR", 3);
 		RaceScene race = new RaceScene ();
@@ -126,7 +126,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job10_swipes_change_lane_through_the_clips_with_a_lock_and_skid_marks ()
+	public void Swipes_change_lane_through_the_clips_with_a_lock_and_skid_marks ()
 	{
 		RaceScene race = new RaceScene ();
 		Animation clips = race.PlayerBody.GetComponent<Animation> ();
@@ -155,7 +155,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job10_lane_change_speed_rises_with_time_and_laps ()
+	public void Lane_change_speed_rises_with_time_and_laps ()
 	{
 		RaceScene race = new RaceScene ();
 		Animation clips = race.PlayerBody.GetComponent<Animation> ();
@@ -171,7 +171,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job11_boost_and_slow_motion_spend_a_pickup_and_end_on_time ()
+	public void Boost_and_slow_motion_spend_a_pickup_and_end_on_time ()
 	{
 		PlayerPrefs.SetInt ("BOOST_PICKUP_NUMBERS", 1);
 		PlayerPrefs.SetInt ("SLOW_PICKUP_NUMBERS", 1);
@@ -216,7 +216,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job12_hits_cost_health_and_the_last_one_crashes_the_car ()
+	public void Hits_cost_health_and_the_last_one_crashes_the_car ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		RaceScene race = new RaceScene ();
@@ -260,7 +260,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job12_no_damage_in_the_start_up_animation_the_tutorial_or_a_boost ()
+	public void No_damage_in_the_start_up_animation_the_tutorial_or_a_boost ()
 	{
 		RaceScene race = new RaceScene ();
 		Run (Frame);
@@ -285,7 +285,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job13_pickups_by_tag_fill_their_counters_with_sounds_and_effects ()
+	public void Pickups_by_tag_fill_their_counters_with_sounds_and_effects ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		RaceScene race = new RaceScene ();
@@ -322,7 +322,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job13_a_health_pickup_near_full_health_fills_the_bar ()
+	public void A_health_pickup_near_full_health_fills_the_bar ()
 	{
 		RaceScene race = new RaceScene ();
 		Run (Frame);
@@ -334,7 +334,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job14_fuel_drains_refills_and_an_empty_tank_fails_the_level ()
+	public void Fuel_drains_refills_and_an_empty_tank_fails_the_level ()
 	{
 		RaceScene race = new RaceScene ();
 		Image bar = race.Fuel.GetComponent<Image> ();
@@ -360,7 +360,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job14_no_fuel_failure_once_the_race_is_over_and_a_crash_stays_the_reason ()
+	public void No_fuel_failure_once_the_race_is_over_and_a_crash_stays_the_reason ()
 	{
 		RaceScene race = new RaceScene ();
 		Run (Frame);
@@ -382,7 +382,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job15_revive_spends_a_stored_revive_and_resets_car_health_and_rivals ()
+	public void Revive_spends_a_stored_revive_and_resets_car_health_and_rivals ()
 	{
 		PlayerPrefs.SetInt ("REVIVE_PICKUP_NUMBERS", 1);
 		RaceScene race = new RaceScene ();
@@ -416,7 +416,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job15_revive_screen_aims_at_the_stored_revive_and_blinks ()
+	public void Revive_screen_aims_at_the_stored_revive_and_blinks ()
 	{
 		Scene scene = new Scene ();
 		GameObject go = scene.Root ("ReviveObjects");
@@ -448,7 +448,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job16_laps_are_counted_cued_and_the_last_one_finishes_the_race ()
+	public void Laps_are_counted_cued_and_the_last_one_finishes_the_race ()
 	{
 		PlayerPrefs.SetInt ("SOUND", 1);
 		RaceScene race = new RaceScene ();
@@ -481,7 +481,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job16_a_lap_counts_once_per_pass_and_rearms_beyond_twenty_units ()
+	public void A_lap_counts_once_per_pass_and_rearms_beyond_twenty_units ()
 	{
 		Scene scene = new Scene ();
 		LapCountManagerCS laps = Scene.Fill (scene.Root ("LapLine").AddComponent<LapCountManagerCS> ());
@@ -499,7 +499,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job17_tutorial_stops_time_for_a_lane_change_a_boost_and_a_slow_motion_then_completes ()
+	public void Tutorial_stops_time_for_a_lane_change_a_boost_and_a_slow_motion_then_completes ()
 	{
 		PlayerPrefs.SetInt ("BOOST_PICKUP_NUMBERS", 1);
 		PlayerPrefs.SetInt ("SLOW_PICKUP_NUMBERS", 1);
@@ -559,7 +559,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job17_leaving_the_tutorial_during_a_step_clears_its_saved_flag ()
+	public void Leaving_the_tutorial_during_a_step_clears_its_saved_flag ()
 	{
 		RaceScene race = new RaceScene ("Level_Tutorial");
 		RunUntil (() => race.Tutorial.SCST.HelpNumber == 1, 3.2f);

@@ -6,7 +6,7 @@ using Xunit;
 public class RivalTests : EngineTest
 {
 	[Fact]
-	public void Job18_pattern_rival_runs_hidden_to_its_start_takes_its_lane_shifts_and_shows_a_hit ()
+	public void Pattern_rival_runs_hidden_to_its_start_takes_its_lane_shifts_and_shows_a_hit ()
 	{
 		PlayerPrefs.SetInt ("OPPONENT_CAR", 1);
 		RaceScene race = new RaceScene ();
@@ -56,7 +56,7 @@ public class RivalTests : EngineTest
 	}
 
 	[Fact]
-	public void Job18_the_race_picks_a_pattern_before_any_rival_starts ()
+	public void The_race_picks_a_pattern_before_any_rival_starts ()
 	{
 		HashSet<int> patterns = new HashSet<int> ();
 		for (int seed = 0; seed < 12; seed++)
@@ -73,7 +73,7 @@ public class RivalTests : EngineTest
 	}
 
 	[Fact]
-	public void Job18_level_three_takes_its_lane_from_the_eighteenth_table_and_mesh_two_shows_hits ()
+	public void Level_three_takes_its_lane_from_the_eighteenth_table_and_mesh_two_shows_hits ()
 	{
 		PlayerPrefs.SetInt ("OPPONENT_CAR", 2);
 		RaceScene race = new RaceScene ("Level3");
@@ -160,7 +160,7 @@ public class RivalTests : EngineTest
 	}
 
 	[Fact]
-	public void Job19_jump_ahead_rival_jumps_when_passed_wraps_slows_and_shows_its_model ()
+	public void Jump_ahead_rival_jumps_when_passed_wraps_slows_and_shows_its_model ()
 	{
 		PlayerPrefs.SetInt ("OPPONENT_CAR", 3);
 		Opponent_AI_New ai = NewRival (out hoMove player, out GameObject[] cars);
@@ -204,7 +204,7 @@ public class RivalTests : EngineTest
 	}
 
 	[Fact]
-	public void Job20_rival_is_knocked_away_by_lane_shoved_on_a_crash_and_reset_on_revive ()
+	public void Rival_is_knocked_away_by_lane_shoved_on_a_crash_and_reset_on_revive ()
 	{
 		RaceScene race = new RaceScene ();
 		Run (Frame);
@@ -238,7 +238,7 @@ public class RivalTests : EngineTest
 	}
 
 	[Fact]
-	public void Job21_rival_colours_never_repeat_and_the_helmet_matches_the_driver ()
+	public void Rival_colours_never_repeat_and_the_helmet_matches_the_driver ()
 	{
 		Opponent_AI_New ai = NewRival (out hoMove player, out GameObject[] cars);
 		MeshRenderer body = cars [0].GetComponent<MeshRenderer> ();

@@ -14,7 +14,7 @@ public class ServiceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job25_purchases_grant_nothing_unpaid_and_each_sku_when_paid ()
+	public void Purchases_grant_nothing_unpaid_and_each_sku_when_paid ()
 	{
 		Scene scene = new Scene ();
 		InappPurchases single = scene.Root ("Shop").AddComponent<InappPurchases> ();
@@ -59,7 +59,7 @@ public class ServiceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job26_mediation_starts_ads_shows_the_first_interstitial_once_and_its_buttons_show_each_network ()
+	public void Mediation_starts_ads_shows_the_first_interstitial_once_and_its_buttons_show_each_network ()
 	{
 		Scene scene = new Scene ();
 		MediationADS ads = scene.Root ("Ads").AddComponent<MediationADS> ();
@@ -100,7 +100,7 @@ public class ServiceTests : EngineTest
 	}
 
 	[Fact]
-	public void Job27_small_ui_helpers_enable_disable_jolt_and_destroy ()
+	public void Small_ui_helpers_enable_disable_jolt_and_destroy ()
 	{
 		Scene scene = new Scene ();
 		EnableOtherObjectOnEnable mirror = Scene.Fill (scene.Root ("Mirror").AddComponent<EnableOtherObjectOnEnable> ());
